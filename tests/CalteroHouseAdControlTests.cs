@@ -1,6 +1,7 @@
 using System.Globalization;
 using System.Net;
 using PriteZo;
+using Windows.Storage;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Media.Imaging;
 using Xunit;
@@ -47,7 +48,7 @@ public class CalteroHouseAdControlTests
         var output = new StringWriter();
         Console.SetOut(output);
         CultureInfo.CurrentUICulture = new CultureInfo("en-US");
-        var start = Path.Combine(AppContext.BaseDirectory, "LocalState", "start.cal");
+        var start = Path.Combine(ApplicationData.Current.LocalFolder.Path, "start.cal");
         File.Delete(start);
         var control = new CalteroHouseAdControl();
         foreach (var pfn in new[] { "C_1", "ms-windows-store:REVIEW?PFN=C_1" })
