@@ -12,7 +12,7 @@ await control.SetAdContent(ads);
 var container = (Grid)control.Content;
 foreach (var element in container.Children)
 {
-    var shown = element is TextBlock text ? text.Text : ((Image)element).Source is BitmapImage image ? $"{image.Stream.Size} bytes" : "";
+    var shown = element is TextBlock text ? text.Text : ((Image)element).Source is BitmapImage image ? $"{image.Size} bytes" : "";
     Console.WriteLine($"{element.GetType().Name} {element.Visibility} {shown}");
 }
 container.RaisePointerPressed();

@@ -52,7 +52,7 @@ namespace PriteZo
                 {
                     var image = new BitmapImage();
 
-                    var thumbnail = await file.OpenReadAsync();
+                    using var thumbnail = await file.OpenReadAsync();
 
                     image.SetSource(thumbnail);
                     xImage.Source = image;

@@ -68,11 +68,12 @@ namespace Windows.UI.Xaml.Media.Imaging
 {
     public class BitmapImage : ImageSource
     {
-        public IRandomAccessStream Stream { get; private set; }
+        public ulong Size { get; private set; }
 
+        /// <summary>Reads the stream at once, so the caller may dispose it.</summary>
         public void SetSource(IRandomAccessStream stream)
         {
-            Stream = stream;
+            Size = stream.Size;
         }
     }
 }

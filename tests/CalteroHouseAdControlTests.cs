@@ -36,7 +36,7 @@ public class CalteroHouseAdControlTests
 
         await control.SetAdContent([new() { ImageAdUrl = site + "ad.png" }]);
         Assert.Equal("Collapsed Collapsed Visible", Shown());
-        Assert.Equal(3UL, ((BitmapImage)((Image)children[2]).Source).Stream.Size);
+        Assert.Equal(3UL, ((BitmapImage)((Image)children[2]).Source).Size);
 
         await control.SetAdContent([new() { ImageAdUrl = site + "gone.png" }]);
         Assert.Equal("Visible Visible Collapsed", Shown());
