@@ -52,9 +52,9 @@ namespace PriteZo
                 {
                     var image = new BitmapImage();
 
-                    using var thumbnail = await file.OpenReadAsync();
+                    using var stream = await file.OpenReadAsync();
 
-                    image.SetSource(thumbnail);
+                    image.SetSource(stream);
                     xImage.Source = image;
 
                     hasImage = true;
